@@ -7,6 +7,16 @@ using UnityEngine;
 /// </summary>
 public class AdManager : MagicSingleton<AdManager>
 {
+    public static class BANNER_1_POS_type
+    {
+        public const int MAIN_PANEL = AdConstants.GRAVITY_BOTTOM;
+    }
+
+    public static class BANNER_1_LOCATION_type
+    {
+        public const string main = AdConstants.PAGE_MAIN;
+    }
+
     private IAdSDK mAdSDK;
     private bool isBannerShow = false;
     private WTimer wTimer;

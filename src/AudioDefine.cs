@@ -38,4 +38,10 @@ public static class AudioDefine
     public const int Audio_ID_28 = 10028;
     public const int Audio_ID_29 = 10029;
     public const int Audio_ID_30 = 10030;
+
+    public const int au_choosemenu = Audio_ID_1;
+    public const int au_dianjianniu = Audio_ID_3;
+    public const int au_bijiexin = Audio_ID_11;
+    public const int au_jiesuan = Audio_ID_18;
+    public const int au_dianjichuangkou = Audio_ID_21;
 }

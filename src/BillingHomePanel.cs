@@ -73,14 +73,14 @@ public class BillingHomePanel : WPanel
 		xingxing.gameObject.SetActive (true);
 		yanhua.gameObject.SetActive (true);
 
-		SheetDefine.LevelSheetData currentLevelData = WEntry.instance.GetLogic<WSheetDataPool>().GetSheet<SheetDefine.LevelSheetData>(string.Empty);
-		SheetDefine.LevelRowData currentLevelRowData = currentLevelData.GetRowData(Prefs.CurrSelectLvId);
+		LevelSheetData currentLevelData = WEntry.instance.GetLogic<WSheetDataPool>().GetSheet<LevelSheetData>(string.Empty);
+		LevelRowData currentLevelRowData = currentLevelData.GetRowData(Prefs.CurrSelectLvId);
 
-		SheetDefine.MidlvSheetData currentMidLvData = WEntry.instance.GetLogic<WSheetDataPool>().GetSheet<SheetDefine.MidlvSheetData>(string.Empty);
-		SheetDefine.MidlvRowData midLvRowData = currentMidLvData.GetRowData(Prefs.curr_select_mid_lv);
+		MidlvSheetData currentMidLvData = WEntry.instance.GetLogic<WSheetDataPool>().GetSheet<MidlvSheetData>(string.Empty);
+		MidlvRowData midLvRowData = currentMidLvData.GetRowData(Prefs.curr_select_mid_lv);
 
-		SheetDefine.BiglvSheetData currentBigLvData = WEntry.instance.GetLogic<WSheetDataPool>().GetSheet<SheetDefine.BiglvSheetData>(string.Empty);
-		SheetDefine.BiglvRowData currBigLvData = currentBigLvData.GetRowData(Prefs.curr_select_big_lv);
+		BiglvSheetData currentBigLvData = WEntry.instance.GetLogic<WSheetDataPool>().GetSheet<BiglvSheetData>(string.Empty);
+		BiglvRowData currBigLvData = currentBigLvData.GetRowData(Prefs.curr_select_big_lv);
 
 		// Start and end are equal unless a reward is paid, so a replay shows a flat total with no
 		// count-up.

@@ -66,8 +66,8 @@ public class BillingLevelPanel : WPanel
 		string msg = Prefs.getLevelTitle (Prefs.curr_select_mid_lv, Prefs.Cur_select_lv_Index);
 		setTitle (msg);
 
-		SheetDefine.LevelSheetData currentLevelData = WEntry.instance.GetLogic<WSheetDataPool>().GetSheet<SheetDefine.LevelSheetData>(string.Empty);
-		SheetDefine.LevelRowData currentLevelRowData = currentLevelData.GetRowData(Prefs.CurrSelectLvId);
+		LevelSheetData currentLevelData = WEntry.instance.GetLogic<WSheetDataPool>().GetSheet<LevelSheetData>(string.Empty);
+		LevelRowData currentLevelRowData = currentLevelData.GetRowData(Prefs.CurrSelectLvId);
 
 		start_knowledge_points = Prefs.knowledgePoints;
 		end_knowledeg_points = Prefs.knowledgePoints;

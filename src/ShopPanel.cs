@@ -205,7 +205,7 @@ public class ShopPanel : WPanel
         base.Open(direct, args);
 		// Reports level progress relative to the first level; defaultLvIndex itself is reported as
 		// "level_1".
-		string shop = "level_"+(Prefs.currentToSolveMaxLevelIndex - FenvaNix.Prefs.defaultLvIndex + 1);
+		string shop = "level_"+(Prefs.currentToSolveMaxLevelIndex - Prefs.defaultLvIndex + 1);
 		MagicSdk.Instance.onEvent("open_shop_level",shop);
         if (args.Length > 0)
         {

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using FenvaNix;
-using MGoogle;
 
 
 namespace FenvaNix {

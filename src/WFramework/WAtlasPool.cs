@@ -1,0 +1,6 @@
+/// <summary>
+/// 图集缓冲区。
+/// </summary>
+public class WAtlasPool : WObjectPool
+{
+}
