@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -26,11 +25,7 @@ public class MagicSingleton<T> : MonoBehaviour where T : MonoBehaviour
                     go = new GameObject(typeof(T).Name);
                     DontDestroyOnLoad(go);
                     _instance = go.AddComponent<T>();
-                    MethodInfo start = typeof(T).GetMethod("Start", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                    if (start != null)
-                    {
-                        start.Invoke(_instance, null);
-                    }
+                    go.SendMessage("Start");
                 }
             }
             return _instance;

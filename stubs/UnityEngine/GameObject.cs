@@ -58,6 +58,17 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
+		// Calls the method on every behaviour here; "Start" then counts as run, so the loop does not run it again.
+		public void SendMessage(string methodName)
+		{
+			foreach (Component c in components.ToArray())
+			{
+				if (!(c is Behaviour b)) continue;
+				if (methodName == "Start") b.started = true;
+				EngineLoop.Send(b, methodName);
+			}
+		}
+
 		public Component AddComponent(Type type)
 		{
 			if (typeof(Transform).IsAssignableFrom(type))
