@@ -22,7 +22,7 @@ namespace DG.Tweening
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
         internal TweenCallback onComplete;
-        internal bool started, killed, inSequence;
+        internal bool started, killed;
         internal UnityEngine.Object target;
 
         internal bool TargetGone { get { return (object)target != null && target == null; } }
@@ -143,11 +143,7 @@ namespace DG.Tweening
             while (i > 0 && items[i - 1].at > item.at) i--;
             items.Insert(i, item);
             duration = Math.Max(duration, item.at + span);
-            if (item.tween != null)
-            {
-                item.tween.inSequence = true;
-                DOTween.live.Remove(item.tween);
-            }
+            if (item.tween != null) DOTween.live.Remove(item.tween);
         }
 
         public Sequence Append(Tween t) { return Insert(duration, t); }
