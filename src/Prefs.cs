@@ -568,9 +568,8 @@ public static class Prefs
         else if(Cur_select_lv_Index == midLevelRowData.endlv)
         {
             BiglvRowData bigRow = WEntry.instance.GetLogic<WSheetDataPool>().GetSheet<BiglvSheetData>().GetRowData(curr_select_big_lv);
-            // Compares a level index with the stage's endlv, so the home screen opens only when
-            // those numbers coincide.
-            if (Cur_select_lv_Index == bigRow.endlv)
+            // The stage's endlv is its last chapter ID, as in finishLevel.
+            if (curr_select_mid_lv == bigRow.endlv)
             {
                 WEntry.instance.GetManager<WUIManager>().OpenPanel<BillingHomePanel>();
                 return;
