@@ -61,11 +61,11 @@ public static class MagicSDKUtil
 
     /// <summary>
     /// True once, when the rating prompt has never opened and enough levels have been started.
-    /// showShareCard (RatingStarPanel instead of RatingPanel) stays false.
+    /// showShareCard asks for RatingStarPanel instead of RatingPanel where the store can't be reached.
     /// </summary>
     public static bool ShowRateBoard(int playTimeTrack, bool isNeedShowBillingAfterRate, out bool showShareCard)
     {
-        showShareCard = false;
+        showShareCard = !AdManager.Instance.CanRate();
         return Prefs.IsRate == 0 && playTimeTrack >= RATE_PLAY_TIMES;
     }
 }
