@@ -76,6 +76,11 @@ public class RatingPanel : WPanel
                 addIndex = 0;
                 WEntry.instance.GetManager<WAudioManager>().Play(10009);
                 WEntry.instance.GetManager<WUIManager>().ClosePanel<RatingPanel>();
+                if (Prefs.isNeedShowBillingAfterRate)
+                {
+                    Prefs.showBilling();
+                }
+                Prefs.isNeedShowBillingAfterRate = false;
             }
         }
     }

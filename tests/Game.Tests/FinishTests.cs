@@ -98,7 +98,7 @@ public class FinishTests
     }
 
     [Fact]
-    public void RatingPanelsRatePaysOneHundredOnceCountsUpAndCloses()
+    public void RatingPanelsRatePaysOneHundredOnceCountsUpClosesAndOpensTheEndScreen()
     {
         using (GameRun run = new GameRun())
         {
@@ -108,8 +108,10 @@ public class FinishTests
             Assert.Single(Regex.Matches(output, @"\[ad\] gotoMarket"));
             int shown = int.Parse(Regex.Match(s[1], @"== Panel_Rate\n(?:.*\n)*?  Text_coins_box_num: (\d+)").Groups[1].Value);
             Assert.InRange(shown, 24, 122);
-            Assert.Contains("Text_coins_box_num: 123", s[2]);
+            Assert.Contains("Text_coins_box_num: 123", s[1]);
             Assert.DoesNotContain("Panel_Rate", s[2]);
+            Assert.Contains("== panel_billing_butter", s[2]);
+            Assert.Contains("Text_coins_box_num: 153", s[2]);
         }
     }
 
