@@ -26,6 +26,6 @@ public class AdCallBack : AndroidJavaProxy
 
     public void onMessage(int code, string msg)
     {
-        adCallback.OnSuccess(code, msg);
+        adCallback.OnMessage(code, msg);
     }
 }
