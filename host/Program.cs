@@ -98,6 +98,11 @@ public static class Program
             Console.WriteLine("no active node " + name);
             return;
         }
+        // A touch: pressed in one frame (at a corner, off the wheel), released with the click in the next.
+        EngineLoop.SetMouse(Vector3.zero);
+        EngineLoop.MouseDown();
+        EngineLoop.Step(Frame);
+        EngineLoop.MouseUp();
         EngineLoop.Click(hit);
         EngineLoop.Step(Frame);
     }
