@@ -154,6 +154,27 @@ public class PlayTests
     }
 
     [Fact]
+    public void ThreeFourAndFiveRightAnswersInARowShowNiceGreatAndAmazing()
+    {
+        using (GameRun run = new GameRun())
+        {
+            List<string> play = new List<string> { "wait 2" };
+            foreach (string[] level in Words.Append(new[] { "SMILE", "SLIME", "MILE", "LIME" }))
+            {
+                play.AddRange(level.Select(w => "swipe " + w));
+                play.AddRange(new[] { "wait 3", "tap Button_no", "wait 1", "tap Button_Next", "wait 3" });
+            }
+            play.AddRange(new[] { "swipe CASTLE", "swipe SALE", "swipe CAT", "swipe TALE", "swipe EAST", "quit" });
+            string output = run.Play(play.ToArray());
+            output = output.Substring(output.IndexOf("> swipe CASTLE"));
+            Assert.DoesNotContain("[sound] nice", After(output, "swipe SALE"));
+            Assert.Contains("[sound] nice", After(output, "swipe CAT"));
+            Assert.Contains("[sound] great", After(output, "swipe TALE"));
+            Assert.Contains("[sound] amazing", After(output, "swipe EAST"));
+        }
+    }
+
+    [Fact]
     public void TheTutorialTakesCatFirstThenActAndEnds()
     {
         using (GameRun run = new GameRun())
