@@ -1,6 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -120,7 +118,8 @@ public class FinishTests
     {
         using (GameRun run = new GameRun())
         {
-            string[] s = Screens(PlayWithoutStore(run, Join(Levels1And2, Level3, new[] { "screen", "tap Button_star_3", "wait 0.5", "screen",
+            run.Environment["PHONE_CAN_RATE"] = "false";
+            string[] s = Screens(run.Play(Join(Levels1And2, Level3, new[] { "screen", "tap Button_star_3", "wait 0.5", "screen",
                 "wait 1", "screen",                "tap Button_ok", "wait 1", "screen", "quit" })));
             Assert.Contains("== Panel_Rate_Star", s[1]);
             Assert.DoesNotContain("== Panel_Rate\n", s[1]);
@@ -131,29 +130,6 @@ public class FinishTests
             Assert.Contains("== panel_billing_butter", s[4]);
             Assert.Contains("Text_coin_num: +30", s[4]);
             Assert.DoesNotContain("Panel_Rate", s[4]);
-        }
-    }
-
-    // GameRun.Play on a phone whose store can't be reached: the start alone gets PHONE_CAN_RATE=false.
-    static string PlayWithoutStore(GameRun run, string[] commands)
-    {
-        ProcessStartInfo info = new ProcessStartInfo("dotnet")
-        {
-            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
-        };
-        info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
-        info.ArgumentList.Add("--data");
-        info.ArgumentList.Add(run.Data);
-        info.Environment["PHONE_CAN_RATE"] = "false";
-        using (Process p = Process.Start(info))
-        {
-            p.ErrorDataReceived += (o, e) => { };
-            p.BeginErrorReadLine();
-            p.StandardInput.Write(string.Join("\n", commands) + "\n");
-            p.StandardInput.Close();
-            string output = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return output;
         }
     }
 }

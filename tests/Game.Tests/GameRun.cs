@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 
@@ -6,6 +7,9 @@ using System.IO;
 public sealed class GameRun : IDisposable
 {
     public readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+    // Set for the start's process alone, e.g. PHONE_CAN_RATE=false for a phone whose store can't be reached.
+    public readonly Dictionary<string, string> Environment = new Dictionary<string, string>();
 
     public string Play(params string[] commands)
     {
@@ -19,6 +23,8 @@ public sealed class GameRun : IDisposable
         info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
         info.ArgumentList.Add("--data");
         info.ArgumentList.Add(Data);
+        foreach (KeyValuePair<string, string> variable in Environment)
+            info.Environment[variable.Key] = variable.Value;
         using (Process p = Process.Start(info))
         {
             p.ErrorDataReceived += (s, e) => { };
