@@ -63,14 +63,7 @@ namespace DG.Tweening
 
         public void Kill(bool complete = false)
         {
-            if (killed) return;
-            if (complete)
-            {
-                if (!started) { started = true; Begin(); }
-                Render(pos, duration);
-            }
             killed = true;
-            if (complete && onComplete != null) onComplete();
         }
 
         internal static float Evaluate(Ease e, float t)

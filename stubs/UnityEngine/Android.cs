@@ -38,7 +38,6 @@ namespace UnityEngine
 		public readonly AndroidJavaClass javaInterface;
 
 		public AndroidJavaProxy(string javaInterface) { this.javaInterface = new AndroidJavaClass(javaInterface); }
-		public AndroidJavaProxy(AndroidJavaClass javaInterface) { this.javaInterface = javaInterface; }
 
 		// Like Unity's: the C# method of that name is called; missing trailing arguments get their defaults.
 		public virtual AndroidJavaObject Invoke(string methodName, object[] args)
@@ -105,7 +104,6 @@ namespace UnityEngine
 		internal static T As<T>(object v)
 		{
 			if (v is T t) return t;
-			if (typeof(T) == typeof(string)) return (T)(object)"";
 			return default(T);
 		}
 

@@ -7,19 +7,11 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string persistentDataPath { get; internal set; } = Path.Combine(Directory.GetCurrentDirectory(), "playerdata");
-		public static string streamingAssetsPath { get; internal set; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+		public static string streamingAssetsPath { get; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 		public static int targetFrameRate { get; set; } = -1;
 
 		public static void OpenURL(string url) { Console.Out.WriteLine("[url] " + url); }
-
-		public static void Quit()
-		{
-			EngineLoop.Quit();
-			Console.Out.Flush();
-			Environment.Exit(0);
-		}
 	}
 
 	public static class QualitySettings
@@ -43,14 +35,11 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16
+		Android = 11
 	}
 
 	public enum SystemLanguage
 	{
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
-		Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian,
-		Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish,
-		Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian = 18
+		Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41
 	}
 }

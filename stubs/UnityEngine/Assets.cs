@@ -1,8 +1,6 @@
 // Stand-in for Unity: AssetBundle (text files under streamingAssetsPath), AssetBundleManifest, TextAsset and the view parser.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -162,35 +160,15 @@ namespace UnityEngine
 			{
 				FieldInfo f = t.GetField(name, flags);
 				if (f != null) { f.SetValue(c, Convert(value, f.FieldType)); return true; }
-				PropertyInfo p = t.GetProperty(name, flags);
-				if (p != null && p.GetSetMethod(true) != null) { p.SetValue(c, Convert(value, p.PropertyType)); return true; }
 			}
 			return false;
 		}
 
+		// A string, or a string array written as a,b,c.
 		static object Convert(string s, Type t)
 		{
 			if (t == typeof(string)) return s;
-			if (t.IsEnum) return Enum.Parse(t, s.Trim(), true);
-			if (t == typeof(bool)) return s.Trim() == "1" || bool.Parse(s.Trim());
-			if (t == typeof(Sprite)) return new Sprite { name = s.Trim() };
-			float[] n = t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color)
-				? s.Split(',').Select(x => float.Parse(x.Trim(), CultureInfo.InvariantCulture)).ToArray() : null;
-			if (t == typeof(Vector2)) return new Vector2(n[0], n[1]);
-			if (t == typeof(Vector3)) return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0);
-			if (t == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1);
-			if (t.IsArray || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-			{
-				Type e = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
-				string[] parts = s.Length == 0 ? new string[0] : s.Split(',');
-				Array arr = Array.CreateInstance(e, parts.Length);
-				for (int i = 0; i < parts.Length; i++) arr.SetValue(Convert(e == typeof(string) ? parts[i] : parts[i].Trim(), e), i);
-				if (t.IsArray) return arr;
-				var list = (IList)Activator.CreateInstance(t);
-				foreach (object o in arr) list.Add(o);
-				return list;
-			}
-			return System.Convert.ChangeType(s.Trim(), t, CultureInfo.InvariantCulture);
+			return s.Length == 0 ? new string[0] : s.Split(',');
 		}
 	}
 }

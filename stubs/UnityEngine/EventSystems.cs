@@ -1,12 +1,10 @@
 // Stand-in for Unity: UnityEngine.EventSystems (the click handler and its event data).
 namespace UnityEngine.EventSystems
 {
-	public interface IEventSystemHandler { }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+	public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
 
 	public class EventSystem : MonoBehaviour
 	{
-		public static EventSystem current { get; set; }
 	}
 
 	public class BaseEventData
@@ -16,8 +14,6 @@ namespace UnityEngine.EventSystems
 
 	public class PointerEventData : BaseEventData
 	{
-		public Vector2 position;
-
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 	}
 }

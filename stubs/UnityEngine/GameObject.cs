@@ -11,10 +11,6 @@ namespace UnityEngine
 		internal bool asset;
 		bool _activeSelf = true;
 
-		public int layer;
-
-		public GameObject() : this("GameObject") { }
-
 		public GameObject(string name, params Type[] components) : this(name, false)
 		{
 			EngineLoop.roots.Add(this);
@@ -112,19 +108,6 @@ namespace UnityEngine
 			foreach (Component c in components)
 				if (c is T t && !c.destroyed) return t;
 			return default(T);
-		}
-
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components)
-				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			return null;
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			T[] all = GetComponentsInChildren<T>(includeInactive);
-			return all.Length > 0 ? all[0] : default(T);
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)

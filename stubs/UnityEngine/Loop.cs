@@ -13,7 +13,6 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		public static string DataPath { set { Application.persistentDataPath = value; PlayerPrefs.Reset(); } }
-		public static string StreamingAssetsPath { set { Application.streamingAssetsPath = value; } }
 		public static IEnumerable<GameObject> SceneRoots { get { return roots.ToArray(); } }
 
 		public static void Step(float deltaTime)
@@ -33,14 +32,14 @@ namespace UnityEngine
 		}
 
 		public static void SetMouse(Vector3 position) { Input.mousePosition = position; }
-		public static void MouseDown() { Input.down = Input.held = true; }
-		public static void MouseUp() { Input.up = true; Input.held = false; }
+		public static void MouseDown() { Input.down = true; }
+		public static void MouseUp() { Input.up = true; }
 		public static void KeyDown(KeyCode key) { Input.keys.Add(key); }
 
 		public static void Click(GameObject go)
 		{
 			if (!go || !go.activeInHierarchy) return;
-			var data = new PointerEventData(EventSystem.current) { position = Input.mousePosition };
+			var data = new PointerEventData(null);
 			GameObject target = go;
 			while (target != null && Handlers<IPointerClickHandler>(target).Count == 0)
 				target = target.transform.parent != null ? target.transform.parent.gameObject : null;
@@ -166,14 +165,13 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static bool down, up, held;
+		internal static bool down, up;
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 
 		public static Vector3 mousePosition { get; internal set; }
 
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetMouseButton(int button) { return button == 0 && (held || down); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 
 		internal static void EndFrame() { down = up = false; keys.Clear(); }
@@ -181,6 +179,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319
+		Escape = 27
 	}
 }

@@ -27,35 +27,17 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Object other ? this == other : o == null && !this; }
 		public override int GetHashCode() { return id; }
-		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, worldPositionStays); }
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object
-		{
-			T copy = (T)Clone(original, parent, false);
-			Transform t = copy is GameObject g ? g.transform : (copy as Component)?.transform;
-			if (t != null) { t.position = position; t.rotation = rotation; }
-			return copy;
-		}
+		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
 
 		public static void Destroy(Object obj) { if (obj) EngineLoop.pendingDestroy.Add(obj); }
 		public static void DestroyImmediate(Object obj) { EngineLoop.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) { }
 
-		static Object Clone(Object original, Transform parent, bool worldPositionStays)
+		static Object Clone(Object original, Transform parent)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null)
-			{
-				Object plain = (Object)original.MemberwiseClone();
-				plain.id = ++lastId;
-				plain.name = original.name + "(Clone)";
-				return plain;
-			}
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = CloneTree(source, map);
 			foreach (Object o in map.Values)
@@ -68,7 +50,6 @@ namespace UnityEngine
 			{
 				t.parentTf = parent;
 				parent.children.Add(t);
-				if (worldPositionStays) { t.position = source.transform.position; t.rotation = source.transform.rotation; }
 			}
 			if (copy.activeInHierarchy && copy.inScene) EngineLoop.Activate(copy);
 			return map[original];
@@ -153,29 +134,14 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 	}
 
 	public class Behaviour : Component
 	{
-		bool _enabled = true;
+		public bool enabled { get; } = true;
 
-		public bool enabled
-		{
-			get { return _enabled; }
-			set
-			{
-				if (_enabled == value) return;
-				_enabled = value;
-				if (!awoken || !go.activeInHierarchy || !go.inScene) return;
-				if (value && !onEnabled) { onEnabled = true; EngineLoop.Send(this, "OnEnable"); }
-				else if (!value && onEnabled) { onEnabled = false; EngineLoop.Send(this, "OnDisable"); }
-			}
-		}
-
-		public bool isActiveAndEnabled { get { return _enabled && go != null && go.activeInHierarchy; } }
+		public bool isActiveAndEnabled { get { return enabled && go != null && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -191,13 +157,8 @@ namespace UnityEngine
 			EngineLoop.Send(so, "OnEnable");
 			return so;
 		}
-
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
 }

@@ -24,22 +24,9 @@ namespace UnityEngine
 		}
 	}
 
-	public class BoxCollider2D : Collider2D
-	{
-		public Vector2 size = new Vector2(1, 1);
-
-		internal override bool OverlapPoint(Vector2 point)
-		{
-			Vector3 local = transform.InverseTransformPoint(new Vector3(point.x, point.y, transform.position.z));
-			return Math.Abs(local.x - offset.x) <= size.x / 2 && Math.Abs(local.y - offset.y) <= size.y / 2;
-		}
-	}
-
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
-		public float distance;
 
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
@@ -55,7 +42,7 @@ namespace UnityEngine
 			foreach (Collider2D c in all)
 				if (c.enabled && c.OverlapPoint(origin) && (best == null || c.transform.position.z < best.transform.position.z))
 					best = c;
-			return new RaycastHit2D { collider = best, point = origin };
+			return new RaycastHit2D { collider = best };
 		}
 
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { }

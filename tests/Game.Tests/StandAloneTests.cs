@@ -35,7 +35,7 @@ public class StandAloneTests
 
     static AssetsVersionInfo Version(string code)
     {
-        AssetsVersionInfo v = ScriptableObject.CreateInstance<AssetsVersionInfo>();
+        AssetsVersionInfo v = (AssetsVersionInfo)ScriptableObject.CreateInstance(typeof(AssetsVersionInfo));
         v.supportMinVersionCode = code;
         return v;
     }
@@ -55,7 +55,7 @@ public class StandAloneTests
     [Fact]
     public void SheetReadersAndRowLookup()
     {
-        LevelSheetData sheet = ScriptableObject.CreateInstance<LevelSheetData>();
+        LevelSheetData sheet = (LevelSheetData)ScriptableObject.CreateInstance(typeof(LevelSheetData));
         Assert.Equal(12, sheet.GetInt32("12"));
         Assert.Equal(0, sheet.GetInt32("x"));
         Assert.Equal(1.5f, sheet.GetFloat("1.5"));
