@@ -81,7 +81,7 @@ namespace UnityEngine
 			{
 				c.awoken = true;
 				EngineLoop.Send(c, "Awake");
-				if (c is Behaviour b && b.enabled && !c.destroyed && !c.onEnabled) { c.onEnabled = true; EngineLoop.Send(c, "OnEnable"); }
+				if (c is Behaviour && !c.destroyed && !c.onEnabled) { c.onEnabled = true; EngineLoop.Send(c, "OnEnable"); }
 			}
 			return c;
 		}

@@ -74,7 +74,7 @@ namespace UnityEngine
 		{
 			if (!g.activeSelf || g.destroyed) return;
 			foreach (Component c in g.components)
-				if (c is Behaviour b && b.enabled && !c.destroyed) live.Add(b);
+				if (c is Behaviour b && !c.destroyed) live.Add(b);
 			foreach (Transform child in g.tf.children.ToArray()) CollectLive(child.go, live);
 		}
 
@@ -98,7 +98,7 @@ namespace UnityEngine
 			{
 				if (c.destroyed || !g.activeInHierarchy) continue;
 				if (!c.awoken) { c.awoken = true; Send(c, "Awake"); }
-				if (c is Behaviour b && b.enabled && !c.onEnabled && !c.destroyed && g.activeInHierarchy) { c.onEnabled = true; Send(c, "OnEnable"); }
+				if (c is Behaviour && !c.onEnabled && !c.destroyed && g.activeInHierarchy) { c.onEnabled = true; Send(c, "OnEnable"); }
 			}
 			foreach (Transform child in g.tf.children.ToArray())
 				if (child.go.activeSelf && g.activeInHierarchy) Activate(child.go);

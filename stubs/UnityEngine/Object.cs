@@ -139,9 +139,7 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		public bool enabled { get; } = true;
-
-		public bool isActiveAndEnabled { get { return enabled && go != null && go.activeInHierarchy; } }
+		public bool isActiveAndEnabled { get { return go != null && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour

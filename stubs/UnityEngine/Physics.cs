@@ -40,7 +40,7 @@ namespace UnityEngine
 			var all = new List<Collider2D>();
 			foreach (GameObject root in EngineLoop.roots.ToArray()) all.AddRange(root.GetComponentsInChildren<Collider2D>());
 			foreach (Collider2D c in all)
-				if (c.enabled && c.OverlapPoint(origin) && (best == null || c.transform.position.z < best.transform.position.z))
+				if (c.OverlapPoint(origin) && (best == null || c.transform.position.z < best.transform.position.z))
 					best = c;
 			return new RaycastHit2D { collider = best };
 		}
