@@ -73,9 +73,9 @@ public class ItemLevel : WPoolUIComponent {
             Sequence loopSeq = DOTween.Sequence();
             loopSeq.Append(this._select_btn.transform.DOScale(1 + multiple, scaleTime));
             loopSeq.Append(this._select_btn.transform.DOScale(1, scaleTime));
-            // -1 loops forever. This sequence is not stored in seq, so only the global kill in
-            // DoDestroy stops it.
+            // -1 loops forever. It is kept in seq so that DoDestroy stops it.
             loopSeq.SetLoops(-1);
+            seq = loopSeq;
         } else if (self_level_index > Prefs.currentToSolveMaxLevelIndex) {//大于当前可做的最高关卡
             Text_lv_status.text = WTools.GetLanguageText(10014, WEntry.instance.config.currentLanguage);
             this._select_btn.gameObject.SetActive(false);
@@ -127,8 +127,10 @@ public class ItemLevel : WPoolUIComponent {
         // next InitComponent picks one.
         _select_btn.gameObject.SetActive(true);
         _disable_btn.gameObject.SetActive(true);
-        // KillAll stops every active DOTween tween in the game, not just this item's.
-        DOTween.KillAll();
+        // Only this item's own pulse or shake is stopped; other tweens run on.
+        if (seq != null) {
+            seq.Kill();
+        }
         base.DoDestroy();
     }
 }

@@ -128,7 +128,7 @@ public class LorrofenSDK : MagicSingleton<LorrofenSDK>, IAdSDK, IAdCallback
         bool hasVideo = false;
         if (activity != null)
         {
-            hasVideo = SafeCall<bool>("hasVideo", "main");
+            hasVideo = SafeActivityCall<bool>("hasVideo", "main");
         }
         else
         {

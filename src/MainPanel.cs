@@ -304,6 +304,11 @@ public class MainPanel : WPanel
     public void setHowToPlayStatus(bool status)
     {
         GameObject_HowToPlay_tf.gameObject.SetActive(status);
+        // Hiding the guide also stops its looping finger.
+        if (!status && _guideFingerTween != null)
+        {
+            _guideFingerTween.Kill(false);
+        }
     }
     // 第一界面
     private void onShowHowToPlay(params object[] args)
@@ -361,6 +366,7 @@ public class MainPanel : WPanel
         // Clears the lock in case the panel closes while a coin is still flying.
         _extraWordItemDic.Clear();
         BonousWords_BG.gameObject.SetActive(false);
+        setHowToPlayStatus(false);
 
         base.Close(direct);
     }

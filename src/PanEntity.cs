@@ -99,6 +99,11 @@ public class PanEntity : WordGameEntity
                 onTouchedMoved();
             }
         }
+        else if (Input.GetMouseButtonUp(0))
+        {
+            // A release while the panel is blocked still ends the press.
+            isDown = false;
+        }
     }
 
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 // 保存持久的数据
@@ -358,6 +359,10 @@ public static class Prefs
             }
             else if (Cur_select_lv_Index == midLevelRowData.endlv)
             {
+                if (curr_select_mid_lv == bigLevelRowData.endlv)
+                {
+                    curr_select_big_lv++;
+                }
                 curr_select_mid_lv++;
                 MidlvRowData row = WEntry.instance.GetLogic<WSheetDataPool>().GetSheet<MidlvSheetData>().GetRowData(curr_select_mid_lv);
                 Cur_select_lv_Index = row.startlv;
@@ -486,13 +491,13 @@ public static class Prefs
             // time plus 30 minutes, the earliest time the next ad is due.
             if (PlayerPrefs.GetString(EPrefsKeyType.WatchADTimeUTC.ToString(), string.Empty) == string.Empty)
                 return DateTime.UtcNow;
-            return DateTime.Parse(PlayerPrefs.GetString(EPrefsKeyType.WatchADTimeUTC.ToString())).AddMinutes(30);
+            return DateTime.Parse(PlayerPrefs.GetString(EPrefsKeyType.WatchADTimeUTC.ToString()), CultureInfo.InvariantCulture).AddMinutes(30);
         }
         set
         {
-            // Stored with the culture-dependent DateTime.ToString and read back with
-            // DateTime.Parse, so both must run under the same culture.
-            PlayerPrefs.SetString(EPrefsKeyType.WatchADTimeUTC.ToString(), value.ToString());
+            // Written and read in the invariant culture, so a change of the phone's language
+            // between the two does not matter.
+            PlayerPrefs.SetString(EPrefsKeyType.WatchADTimeUTC.ToString(), value.ToString(CultureInfo.InvariantCulture));
         }
     }
 

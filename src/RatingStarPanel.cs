@@ -17,6 +17,8 @@ public class RatingStarPanel : WPanel
     private Button image3;
     private Button image4;
     private Button image5;
+    // Set by the first star or Back tap, so one close is queued per opening.
+    private bool closing;
 
     public RatingStarPanel() : base(UIPanelType.Panel_Rate_Star)
     {
@@ -57,6 +59,7 @@ public class RatingStarPanel : WPanel
             Button image = GetComponentInNode<Button>("Button_star_" + i);
             image.image.sprite = WEntry.instance.GetLogic<GameAtlasPool>().GetSprite(EAtlasType.sprite2dui, "img_star_2");
         }
+        closing = false;
     }
 
     public override void Close(bool direct = false)
@@ -67,6 +70,9 @@ public class RatingStarPanel : WPanel
 
     public void onClickClose(GameObject obj)
     {
+        if (closing)
+            return;
+        closing = true;
         MagicSingleton<MagicSdk>.Instance.onEvent("Rate_close");
         WEntry.instance.GetManager<WAudioManager>().Play(10003);
         // Back uses the same deferred callback as a rating, so it also ends on the thank-you
@@ -76,6 +82,9 @@ public class RatingStarPanel : WPanel
 
     public void onClickRating(GameObject obj)
     {
+        if (closing)
+            return;
+        closing = true;
         WEntry.instance.GetManager<WAudioManager>().Play(10003);
         string headName = "Button_star_";
         // The index is taken from the name after "Button_star_", so "Button_star_3" gives 3. Any

@@ -316,9 +316,9 @@ public class SelectLvSetPanel : WPanel
 
         this.currentPage++;
 
-        if (this.currentPage > maxPage)
+        if (this.currentPage > maxPage - 1)
         {
-            this.currentPage = maxPage;
+            this.currentPage = maxPage - 1;
         }
         this.scroll_PageView.pageTo(currentPage);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using FenvaNix;
@@ -40,8 +41,7 @@ public class ShopPanel : WPanel
 	}
 	
 	/// <summary>
-	/// Looks up the UI nodes once. Listeners for slots 6-8 are added on every Open instead, so they
-	/// accumulate.
+	/// Looks up the UI nodes once. Listeners for slots 6-8 are set anew on every Open instead.
 	/// </summary>
 	public override void DoStart ()
 	{
@@ -85,7 +85,7 @@ public class ShopPanel : WPanel
                 // The price is expected as "<currency> <number>", for example "USD 1.99" gives
                 // 1.99. A price with no space, or a non-numeric second part, throws here.
                 string[] money = pp.price.Split(' ');
-                double price = double.Parse(money[1]);
+                double price = double.Parse(money[1], CultureInfo.InvariantCulture);
                 string googleplay = pp.googleplay;
                 int users = 1;
                 double gameCoins = pp.gold_num;
@@ -529,6 +529,7 @@ public class ShopPanel : WPanel
             Text_price.text = WTools.GetLanguageText(10038, WEntry.instance.config.currentLanguage);
             Transform t5 = tr0.Find("Button_pay");
             Button Button_Pay = tr0.Find("Button_pay").GetComponent<Button>();
+            Button_Pay.onClick.RemoveAllListeners();
             Button_Pay.onClick.AddListener(() => { OnClickPay(i); });
             // Called before the price is set so the button sprite matches Prefs.needShowAds.
             autoShowNoAds();
@@ -577,6 +578,7 @@ public class ShopPanel : WPanel
             txt_next_video_time.text = WTools.GetLanguageText(10039, WEntry.instance.config.currentLanguage);
             Transform tr1 = tr0.Find("Button_pay");
             Button_video_pay = tr0.Find("Button_pay").GetComponent<Button>();
+            Button_video_pay.onClick.RemoveAllListeners();
             Button_video_pay.onClick.AddListener(() => { OnClickPay(i); });
             Text Text = tr1.Find("Text").GetComponent<Text>();
             ProductRowData pr0 = WEntry.instance.GetLogic<WSheetDataPool>().GetSheet<ProductSheetData>().GetRowData(Prefs.defaultShopID + i);
@@ -627,7 +629,7 @@ public class ShopPanel : WPanel
             int i = 7;
 			ProductRowData pr0 = WEntry.instance.GetLogic<WSheetDataPool>().GetSheet<ProductSheetData>().GetRowData(Prefs.defaultShopID + i);
             // Coins are granted right after ShowVideo is called, not after the video finishes. The
-            // cooldown end is set to now, so the countdown condition in DoUpdate is already false.
+            // stored time reads back 30 minutes on, so the countdown runs from here.
             Prefs.coinNum = Prefs.coinNum + pr0.gold_num;
             setUpCoin(Prefs.coinNum);
 			Prefs.WatchADTimeUTC = DateTime.UtcNow;
@@ -655,6 +657,7 @@ public class ShopPanel : WPanel
                 Text_price.text = WTools.GetLanguageText(10040, WEntry.instance.config.currentLanguage);
                 Transform tr1 = tr0.Find("Button_pay");
                 Button Button_video_pay = tr0.Find("Button_pay").GetComponent<Button>();
+                Button_video_pay.onClick.RemoveAllListeners();
                 Button_video_pay.onClick.AddListener(() => { OnClickPay(index); });
                 Text Text_like = tr1.Find("Text_like").GetComponent<Text>();
                 Text_like.text = WTools.GetLanguageText(10037, WEntry.instance.config.currentLanguage);

@@ -14,6 +14,8 @@ using System.Collections.Generic;
         private int maxDepth = 0;
         private int lastWidth = 0;
         public int WidthOfBinaryTree(TreeNode root){
+            maxDepth = 0;
+            lastWidth = 0;
             dfs(root,maxDepth);
             bfs(root);
             // Full-tree node count at the deepest level: depth 3 gives 2^2 = 4.
@@ -42,22 +44,27 @@ using System.Collections.Generic;
         /// </summary>
         /// <param name="tree"></param>
         private void bfs(TreeNode tree){
+            if(tree == null){
+                return;
+            }
             Queue<TreeNode> queue = new Queue<TreeNode>();
+            Queue<int> depths = new Queue<int>();
             queue.Enqueue(tree);
-            tree.val=0;
+            depths.Enqueue(1);
             while(queue.Count>0){
                 TreeNode node = queue.Dequeue();
-                if(node.val == maxDepth){
+                int depth = depths.Dequeue();
+                if(depth == maxDepth){
                     lastWidth ++;
                 }
                 TreeNode left = node.left;
                 TreeNode right = node.right;
                 if(left!=null){
-                    left.val = node.val++;
+                    depths.Enqueue(depth + 1);
                     queue.Enqueue(left);
                 }
                 if(right!=null){
-                    right.val = node.val++;
+                    depths.Enqueue(depth + 1);
                     queue.Enqueue(right);
                 }
             }

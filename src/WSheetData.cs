@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using FenvaNix;
 
 [Serializable]
@@ -116,7 +117,7 @@ public abstract class WSheetData<T> : ScriptableObject where T : WRowData, new()
     {
         try
         {
-            return Convert.ToSingle(s);
+            return Convert.ToSingle(s, CultureInfo.InvariantCulture);
         }
         catch
         {

@@ -32,8 +32,11 @@ namespace FenvaNix
             {
                 center += ren.bounds.center;
             }
-            // With no renderers, Length is 0 and the float division yields NaN components.
-            center /= rens.Length;
+            // With no renderers the center stays zero, giving an empty box there.
+            if (rens.Length > 0)
+            {
+                center /= rens.Length;
+            }
             Bounds bounds = new Bounds(center, Vector3.zero);
             foreach (var ren in rens)
             {

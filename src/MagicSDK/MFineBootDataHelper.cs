@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using MagicSDK;
 
@@ -63,7 +64,7 @@ public class MFineBootDataHelper : MagicSingleton<MFineBootDataHelper> {
 		} else {
 			// Only emptiness is checked; int.Parse and float.Parse throw on non-numeric text and
 			// stop the remaining Init calls.
-			float cdSeconds_f = float.Parse (cdSeconds);
+			float cdSeconds_f = float.Parse (cdSeconds, CultureInfo.InvariantCulture);
 			int rate_i = int.Parse (rate);
 
 			globalInterAdArgs= new MGlobalInterAdArgs (cdSeconds_f, rate_i);
@@ -227,7 +228,7 @@ public class MFineBootDataHelper : MagicSingleton<MFineBootDataHelper> {
 		} else {
 			
 			int open_i = int.Parse (open);
-			float cdSeconds_f = float.Parse (cdSeconds);
+			float cdSeconds_f = float.Parse (cdSeconds, CultureInfo.InvariantCulture);
 			int timesMax_i = int.Parse (timesMax);
 			_MFreeVideoAdArgs= new MFreeVideoAdArgs (open_i, cdSeconds_f, timesMax_i);
 
@@ -281,7 +282,7 @@ public class MFineBootDataHelper : MagicSingleton<MFineBootDataHelper> {
 			if ( playTime > 1 || GetReviveVideoAdArgs.revivevideoCd >1) {
 
 				//通关次数整除视频复活CD数，代表当前关卡是复活关卡
-				if (playTime % GetReviveVideoAdArgs.revivevideoCd  == 0) {
+				if (GetReviveVideoAdArgs.revivevideoCd <= 1 || playTime % GetReviveVideoAdArgs.revivevideoCd  == 0) {
 
 					isHasReviveChance = true;
 				}
@@ -364,7 +365,7 @@ public class MFineBootDataHelper : MagicSingleton<MFineBootDataHelper> {
 		} else {
 
 			int open_i = int.Parse (open);
-			float cdSeconds_f = float.Parse (cdSeconds);
+			float cdSeconds_f = float.Parse (cdSeconds, CultureInfo.InvariantCulture);
 			int timeNumb_i = int.Parse (timeNumb);
 			int timesMax_i = int.Parse (timesMax);
 			_MOverVideoAdArgs= new MOverVideoAdArgs (open_i, cdSeconds_f,timeNumb_i,timesMax_i);

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Android bridge: the phone, its activity, toasts and the ad and store services behind it.
-// canRate answers true, or false where the start's environment sets PHONE_CAN_RATE=false (a phone whose store can't be reached).
+// hasVideo answers true (a video is always ready); canRate answers true, or false where the start's environment sets PHONE_CAN_RATE=false (a phone whose store can't be reached).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -92,6 +92,7 @@ namespace UnityEngine
 				case "getApplicationContext": return context;
 				case "runOnUiThread": (args.Length > 0 ? args[0] as AndroidJavaRunnable : null)?.Invoke(); return null;
 				case "setAdCallBack": adCallBack = args.Length > 0 ? args[0] as AndroidJavaProxy : null; return null;
+				case "hasVideo": return true;
 				case "canRate": return Environment.GetEnvironmentVariable("PHONE_CAN_RATE") != "false";
 			}
 			if (query) return null;

@@ -152,6 +152,12 @@ public class AdTests
         Assert.Equal(new[] { "coin50" }, rewards);
     }
 
+    [Fact]
+    public void LorrofenSdkAsksThePhoneWhetherAVideoIsReady()
+    {
+        Assert.True(new GameObject("sdk").AddComponent<LorrofenSDK>().HasVideo());
+    }
+
     class Recorder : IAdCallback
     {
         public string log = "";

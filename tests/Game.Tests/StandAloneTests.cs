@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Pprotocol;
 using ProtoBuf;
@@ -29,8 +31,30 @@ public class StandAloneTests
     public void WidthOfBinaryTreeIsTheFullCountAtTheDeepestLevel()
     {
         TreeNode root = new TreeNode(1) { left = new TreeNode(2) { left = new TreeNode(4) }, right = new TreeNode(3) };
-        Assert.Equal(4, new Solution().WidthOfBinaryTree(root));
+        Solution solution = new Solution();
+        Assert.Equal(4, solution.WidthOfBinaryTree(root));
+        // A second call counts afresh, and the tree's values stay as they were.
+        Assert.Equal(4, solution.WidthOfBinaryTree(root));
+        Assert.Equal(1, root.val);
         Assert.Equal(1, new Solution().WidthOfBinaryTree(new TreeNode(1)));
+        Assert.Equal(0, new Solution().WidthOfBinaryTree(null));
+    }
+
+    [Fact]
+    public void TheVideoCooldownReadsBackAfterThePhonesLanguageChanged()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Prefs.WatchADTimeUTC = new DateTime(2026, 12, 13, 20, 0, 0);
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Assert.Equal(new DateTime(2026, 12, 13, 20, 30, 0), Prefs.WatchADTimeUTC);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     static AssetsVersionInfo Version(string code)
@@ -64,6 +88,17 @@ public class StandAloneTests
         Assert.Equal(new Vector2(1.5f, 2), sheet.GetVector2("1.5,2", ","));
         Assert.Equal(Vector2.zero, sheet.GetVector2("1,2,3", ","));
         Assert.Equal(new List<int> { 3, 4 }, sheet.GetIntList("3,4", ","));
+        // A phone set to a comma-decimal language reads the sheets' dotted decimals the same.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(1.5f, sheet.GetFloat("1.5"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
         sheet.rows.Add(new LevelRowData { key = 10001, title = "first" });
         sheet.rows.Add(new LevelRowData { key = 10001, title = "second" });
         Assert.Equal("first", sheet.GetRowData(10001).title);

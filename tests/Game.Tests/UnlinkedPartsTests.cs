@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using DG.Tweening;
 using FenvaNix;
 using UnityEngine;
 using UnityEngine.UI;
@@ -123,7 +124,12 @@ public class UnlinkedPartsTests
             Assert.Equal(30003, Prefs.currentMidLv);
             Assert.IsType<SelectLevelPanel>(UI.openedPanels.Last());
             Assert.DoesNotContain(worlds, UI.openedPanels);
+            // Closing the level list stops its rows' tweens alone.
+            Transform other = new GameObject("other").transform;
+            other.DOScale(2, 0.5f);
             UI.ClosePanel<SelectLevelPanel>();
+            Run(0.6f);
+            Assert.Equal(new Vector3(2, 2, 2), other.localScale);
             UI.OpenPanel<SelectWorldPanel>();
             Tap(worlds, "Button_Play");
             Assert.IsType<HomePanel>(UI.openedPanels.Last());
@@ -153,6 +159,13 @@ public class UnlinkedPartsTests
             Assert.Equal("emptyscene(Clone)", gaming.sceneObject.name);
             GameObject camera = EngineLoop.SceneRoots.Single(r => r.name == "GamingCamera" && !cameras.Contains(r));
             Assert.Equal(Vector3.zero, camera.transform.position);
+
+            // A replay of a stage's last level moves the selection on into the next stage.
+            Prefs.curr_select_big_lv = 1001;
+            Prefs.curr_select_mid_lv = 30002;
+            Prefs.Cur_select_lv_Index = 6;
+            Prefs.finishLevel();
+            Assert.Equal(new[] { 1002, 30003, 7 }, new[] { Prefs.curr_select_big_lv, Prefs.curr_select_mid_lv, Prefs.Cur_select_lv_Index });
         }
         finally
         {
